@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+[AddComponentMenu("UI/Effects/Gradient")]
+public class Gradient : BaseMeshEffect {
+
+	public Color32 topColor = Color.white;
+	public Color32 bottomColor = Color.black;
+
+
+	public Gradient(){}
+
+	/// <summary>
+	/// Colors each vertex from bottomColor at the lowest y to topColor at the highest.
+	/// </summary>
+	public override void ModifyMesh(VertexHelper helper)
+	{
+		if (!IsActive() || helper.currentVertCount == 0)
+		{
+			return;
+		}
+
+		List<UIVertex> vertexList = new List<UIVertex>();
+		helper.GetUIVertexStream(vertexList);
+
+		// The first vertex seeds both bounds, so the loop starts at 1.
+		float bottomY = vertexList[0].position.y;
+		float topY = vertexList[0].position.y;
+
+		for (int i = 1; i < vertexList.Count; i++)
+		{
+			float y = vertexList[i].position.y;
+			if (y > topY)
+			{
+				topY = y;
+			}
+			else if (y < bottomY)
+			{
+				bottomY = y;
+			}
+		}
+
+		float height = topY - bottomY;
+
+		UIVertex vertex = new UIVertex();
+		for (int i = 0; i < helper.currentVertCount; i++)
+		{
+			helper.PopulateUIVertex(ref vertex, i);
+			// With y from 0 to 10, a vertex at y 5 gets t = 0.5, halfway between the colors.
+			vertex.color = Color32.Lerp(bottomColor, topColor, (vertex.position.y - bottomY) / height);
+			helper.SetUIVertex(vertex, i);
+		}
+	}
+
+}
