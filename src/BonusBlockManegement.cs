@@ -229,8 +229,8 @@ public class BonusBlockManegement : MonoBehaviour
     /// </summary>
     public int GetArrowTargetPostion(int idx)
     {
-        // If no enemy in the column has hp above zero, idx itself is returned.
-        int returnIdx = idx;
+        // If no enemy in the column has hp above zero, -1 is returned.
+        int returnIdx = -1;
         if (GameDataManager.Instance.zHp[12 + idx] > 0)
         {
             returnIdx = 12 + idx;
