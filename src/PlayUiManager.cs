@@ -131,7 +131,8 @@ public class PlayUiManager : MonoBehaviour {
 
 
 	public void ShowExitPopup(){
-		// Each Escape press makes another popup. HiddenExitPopup removes only the latest one.
+		// While a popup is open, another Escape press makes no second one.
+		if (exitPopup != null) return;
 		exitPopup = Instantiate(exitPrefab);
 		exitPopup.transform.SetParent (blockCanvas.transform, false);
 		exitPopup.SetActive (true);

@@ -199,6 +199,7 @@ public class GameTests : IDisposable
     public void ExitPopup()
     {
         Program.Run("esc");
+        Program.Run("esc");
         Program.Run("send ExitPopup(Clone) OnClickCancel");
         Assert.False(Shown("ExitPopup(Clone)"));
         Assert.False(Engine.quit);
