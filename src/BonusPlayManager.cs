@@ -39,7 +39,7 @@ public class BonusPlayManager : MonoBehaviour
     {
         // The value falls from 1 to 0 as nowTime goes from 0 to maxTime; for example 1.5 of 6
         // gives 0.75. maxTime must be non-zero.
-        coolSlider.value = 1f - ((nowTime / maxTime) * 1f);
+        coolSlider.value = 1f - (nowTime / maxTime);
     }
 
     ////////////////////////////////////////////////////////////
