@@ -59,10 +59,8 @@ public class BonusBlock : MonoBehaviour {
 
 	public void LoadCardImage(){
 
-		string filename = string.Empty;
 		for( int i = 0; i < maxSprite; i++ ){
-			filename = "Image/2048/unit/unit" + i;
-			sprites[ i ] = Resources.Load< Sprite >( filename );
+			sprites[ i ] = Resources.Load< Sprite >( "Image/2048/unit/unit" + i );
 			
 			// Shows the idle frame at once instead of waiting for the first timer tick.
 			if(i == 0)transform.gameObject.GetComponent< Image >().sprite = sprites[0];

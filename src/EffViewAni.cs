@@ -18,15 +18,12 @@ public class EffViewAni : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        string nextImage = string.Empty;
-
         maxSprite = 16;
         sprites = new Sprite[maxSprite];
         for (int i = 0; i < maxSprite; i++)
         {
             // Sixteen sprites named 0 to 15 must exist under Resources at this path.
-            nextImage = "Image/2048/eff/" + i.ToString();
-            sprites[i] = Resources.Load<Sprite>(nextImage);
+            sprites[i] = Resources.Load<Sprite>("Image/2048/eff/" + i.ToString());
         }
 
         nowSprite = 0;

@@ -100,10 +100,8 @@ public class PlayUiManager : MonoBehaviour {
 	}
 
 	public void LoadGetCardImage(int nowNum){
-		string loadImage = string.Empty;                                                                             
 		// For example, card 5 loads "Image/2048/z5/00".
-		loadImage = "Image/2048/z" + nowNum.ToString () + "/00";                                       
-		getCardAni.transform.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite> (loadImage);
+		getCardAni.transform.gameObject.GetComponent<Image>().sprite = Resources.Load<Sprite> ("Image/2048/z" + nowNum.ToString () + "/00");
 	}
 
 	public void ShowBestCard(){
